@@ -1,0 +1,28 @@
+using Telerik.OpenAccess;
+
+namespace OpenAccess.Samples.Infrastructure.Context
+{
+    public class ObjectScopeContext : IManagedContext
+    {
+        private IObjectScope scope;
+
+        public IObjectScope ObjectScope
+        {
+            get
+            {
+                return scope;
+            }
+            set
+            {
+                scope = value;
+            }
+        }
+        
+        public ObjectScopeContext()
+        {
+            // Each context takes a new scope rather than the shared one, so sessions of concurrent
+            // calls stay separate.
+            scope = ObjectScopeProvider.GetNewObjectScope();    
+        }
+    }
+}
