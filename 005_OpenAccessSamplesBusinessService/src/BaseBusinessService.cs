@@ -1,7 +1,7 @@
 namespace OpenAccess.Samples.Business.Services
 {
     using Telerik.OpenAccess;
-    using OpenAccess.Samples.Data.Model;
+    using OpenAccess.Samples.Model;
     using OpenAccess.Samples.Data.Repository;
     using OpenAccess.Samples.Infrastructure;
 

@@ -2,7 +2,7 @@ namespace OpenAccess.Samples.Business.Services
 {
     using System;
     using Telerik.OpenAccess;
-    using OpenAccess.Samples.Data.Model;
+    using OpenAccess.Samples.Model;
     using OpenAccess.Samples.Data.Repository;
 
     public class SalesBusinessService : BaseBusinessService, ISalesBusinessService

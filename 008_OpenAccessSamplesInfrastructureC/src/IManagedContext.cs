@@ -1,0 +1,6 @@
+namespace OpenAccess.Samples.Infrastructure.Context
+{
+    public interface IManagedContext
+    {
+    }
+}
