@@ -100,6 +100,7 @@ namespace Telerik.OpenAccess
                     transaction.Commit();
                 }
             }
+            // What was written is no longer pending, and the transaction has ended.
             this.Rollback();
         }
 
