@@ -7,6 +7,24 @@ namespace OpenAccess.Samples.Tests
 {
     public class ObjectScopeTests
     {
+        /// <summary>
+        /// 008's context manager with one key, keeping the context that it made last.
+        /// </summary>
+        private class OneKeyContextManager : Infrastructure.Context.BaseContextManager
+        {
+            public Infrastructure.Context.ObjectScopeContext Made;
+
+            protected override string GetContextKey()
+            {
+                return "call";
+            }
+
+            protected override Infrastructure.Context.IManagedContext CreateManagedContext()
+            {
+                return Made = new Infrastructure.Context.ObjectScopeContext();
+            }
+        }
+
         [Fact]
         public void ProviderSharesOneScopeWhileEachContextTakesItsOwn()
         {
@@ -43,6 +61,17 @@ namespace OpenAccess.Samples.Tests
                 Assert.NotEqual(0, kept.Id);
                 Assert.Empty(SalesServiceTests.StoredIds(dropped.Name));
             }
+        }
+
+        [Fact]
+        public void DetachEndsTheScopeOfTheContextThatAttachMade()
+        {
+            OneKeyContextManager manager = new OneKeyContextManager();
+            manager.Attach();
+            ITransaction transaction = manager.Made.ObjectScope.Transaction;
+            transaction.Begin();
+            manager.Detach();
+            Assert.False(transaction.IsActive);
         }
     }
 }

@@ -11,11 +11,11 @@ namespace OpenAccess.Samples.Business.Services
 
         public void CreateCustomer(String name)
         {
-            // Holds IsActive here: true means a transaction is already running, so Begin is
-            // skipped.
-            var transactionWasClosed = this.Context.ObjectScope.Transaction.IsActive;
+            // True when no transaction is running yet: this method then begins its own, and ends
+            // only that one; a transaction that a caller began is left to the caller.
+            var transactionWasClosed = !this.Context.ObjectScope.Transaction.IsActive;
 
-            if (!transactionWasClosed)
+            if (transactionWasClosed)
             {
                 this.Context.ObjectScope.Transaction.Begin();
             }
@@ -24,18 +24,16 @@ namespace OpenAccess.Samples.Business.Services
                 this.customerRepository.CreateCustomer(name);
                 // The repository call may have ended the transaction itself, so commit only if it
                 // is still open.
-                transactionWasClosed = !this.Context.ObjectScope.Transaction.IsActive;
-                if (!transactionWasClosed)
+                if (transactionWasClosed && this.Context.ObjectScope.Transaction.IsActive)
                 {
                     this.Context.ObjectScope.Transaction.Commit();
                 }
             }
             catch(Exception ex)
             {
-                // Rollback runs only on a still-active transaction; otherwise the error is simply
-                // passed on.
-                transactionWasClosed = !this.Context.ObjectScope.Transaction.IsActive;
-                if (!transactionWasClosed)
+                // Rollback runs only on this method's own, still-active transaction; otherwise the
+                // error is simply passed on.
+                if (transactionWasClosed && this.Context.ObjectScope.Transaction.IsActive)
                 {
                     this.Context.ObjectScope.Transaction.Rollback();
                 }

@@ -15,10 +15,10 @@ namespace OpenAccess.Samples.Infrastructure
         {
             get
             {
-                // The check and assignment are not locked, so concurrent first calls may each
-                // create a manager.
+                // Concurrent first calls may each create a manager, but only the first one stored
+                // is kept and handed out.
                 if (contextManager == null)
-                    contextManager = new WcfContextManager();
+                    System.Threading.Interlocked.CompareExchange(ref contextManager, new WcfContextManager(), null);
                 return contextManager;
             }
         }

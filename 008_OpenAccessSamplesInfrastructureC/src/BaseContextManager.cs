@@ -29,7 +29,10 @@ namespace OpenAccess.Samples.Infrastructure.Context
             lock (syncLock)
             {
                 // Removing a key that is absent is a no-op, so a Detach without a matching Attach
-                // does not throw.
+                // does not throw; a context that was attached is disposed with its scope.
+                IManagedContext context;
+                if (managedContexts.TryGetValue(GetContextKey(), out context))
+                    context.Dispose();
                 managedContexts.Remove(GetContextKey());
             }
         }

@@ -10,11 +10,11 @@ namespace OpenAccess.Samples.Infrastructure.Context
         {
             get
             {
-                // The check and assignment are not locked, so concurrent first calls may each
-                // build a manager and one of them is kept.
+                // Concurrent first calls may each build a manager, but only the first one stored
+                // is kept and handed out.
                 if (contextManager == null)
                 {
-                    contextManager = new WcfContextManager();
+                    System.Threading.Interlocked.CompareExchange(ref contextManager, new WcfContextManager(), null);
                 }
                 return contextManager;
             }

@@ -1,6 +1,6 @@
 namespace OpenAccess.Samples.Infrastructure.Context
 {
-    public interface IManagedContext
+    public interface IManagedContext : System.IDisposable
     {
     }
 }

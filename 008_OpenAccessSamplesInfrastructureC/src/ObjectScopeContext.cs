@@ -24,5 +24,15 @@ namespace OpenAccess.Samples.Infrastructure.Context
             // calls stay separate.
             scope = ObjectScopeProvider.GetNewObjectScope();    
         }
+
+        public void Dispose()
+        {
+            // Repeated Dispose calls are harmless because the scope is cleared after the first one.
+            if (scope != null)
+            {
+                scope.Dispose();
+                scope = null;
+            }
+        }
     }
 }
