@@ -30,10 +30,11 @@ namespace OpenAccess.Samples.Infrastructure.Context
             {
                 // Removing a key that is absent is a no-op, so a Detach without a matching Attach
                 // does not throw; a context that was attached is disposed with its scope.
+                string key = GetContextKey();
                 IManagedContext context;
-                if (managedContexts.TryGetValue(GetContextKey(), out context))
+                if (managedContexts.TryGetValue(key, out context))
                     context.Dispose();
-                managedContexts.Remove(GetContextKey());
+                managedContexts.Remove(key);
             }
         }
 
