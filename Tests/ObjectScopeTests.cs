@@ -8,7 +8,7 @@ namespace OpenAccess.Samples.Tests
     public class ObjectScopeTests
     {
         /// <summary>
-        /// 008's context manager with one key, keeping the context that it made last.
+        /// The Context namespace's manager with one key, keeping the context that it made last.
         /// </summary>
         private class OneKeyContextManager : Infrastructure.Context.BaseContextManager
         {
