@@ -61,9 +61,7 @@ namespace OpenAccess.Samples.Infrastructure.Context
 
         public static IObjectScope GetNewObjectScope()
         {
-            Database database = Database();
-            IObjectScope objectScope = database.GetObjectScope();
-            return objectScope;
+            return Database().GetObjectScope();
         }
     }
 }

@@ -35,7 +35,7 @@ namespace OpenAccess.Samples.Infrastructure
             // one.
             if (this.scope != null)
             {
-                ((IDisposable)this.scope).Dispose();
+                this.scope.Dispose();
                 this.scope = null;
             }
         }

@@ -72,9 +72,7 @@ namespace OpenAccess.Samples.Infrastructure
 
         public static IObjectScope GetNewObjectScope()
         {
-            Database odbc = ObjectScopeProvider.Database();
-            IObjectScope myscope = odbc.GetObjectScope();
-            return myscope;
+            return ObjectScopeProvider.Database().GetObjectScope();
         }
     }
 }

@@ -319,7 +319,7 @@ namespace OpenAccess.Samples.Model
 			Type baseType = null;
 			// Registered with no base type and no prototype instance, since the class is abstract
 			// and has no persistent parent.
-			Telerik.OpenAccess.RT.PersistentClassesRegistry.RegisterType(typeof(BaseEntity), fields, baseType, (PersistenceCapable)null);
+			Telerik.OpenAccess.RT.PersistentClassesRegistry.RegisterType(typeof(BaseEntity), fields, baseType, null);
         }
 		
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]

@@ -194,9 +194,7 @@ namespace OpenAccess.Samples.Model
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		protected override object OpenAccessEnhancedMemberwiseClone()
         {
-            // The cast needs the base clone to produce the runtime type; MemberwiseClone keeps the
-            // type of the source, so it does.
-            return (BusinessPartner)base.OpenAccessEnhancedMemberwiseClone();
+            return base.OpenAccessEnhancedMemberwiseClone();
         }
     }
 }

@@ -41,8 +41,7 @@ namespace OpenAccess.Samples.Wcf.Extensions
         {
             get
             {
-                Type type = typeof(ContextBehavior);
-                return type;
+                return typeof(ContextBehavior);
             }
         }
  
