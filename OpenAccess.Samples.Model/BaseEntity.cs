@@ -307,11 +307,11 @@ namespace OpenAccess.Samples.Model
 
         static BaseEntity()
         {
-			// Must match the number of entries in the fields array and the cases handled by the
-			// replace and provide switches.
+			// Must match the fields registered below and the cases handled by the replace and
+			// provide switches.
 			OpenAccessEnhancedSlotCount = 2;
 			OpenAccessEnhancedInheritedFieldCount = 0;
-			FieldInfo[] fields = new FieldInfo[2];
+			FieldInfo[] fields = new FieldInfo[OpenAccessEnhancedSlotCount];
 			// Reflection looks up the fields by name, so renaming id or version without changing
 			// these strings yields null entries.
 			fields[0] = typeof(BaseEntity).GetField("id", BindingFlags.NonPublic|BindingFlags.Instance);
@@ -323,7 +323,7 @@ namespace OpenAccess.Samples.Model
         }
 		
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public static int OpenAccessEnhancedGetManagedFieldCount() { return 2 + OpenAccessEnhancedInheritedFieldCount; }
+		public static int OpenAccessEnhancedGetManagedFieldCount() { return OpenAccessEnhancedSlotCount + OpenAccessEnhancedInheritedFieldCount; }
 		
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		public virtual void OpenAccessEnhancedCopyKeyFieldsToObjectId(ObjectIdFieldSupplier fs, object oid)

@@ -116,7 +116,7 @@ namespace OpenAccess.Samples.Model
 			// Calling this forces the base static constructor to run first, so the count is 2 when
 			// it is read here.
 			OpenAccessEnhancedInheritedFieldCount = BaseEntity.OpenAccessEnhancedGetManagedFieldCount();
-			FieldInfo[] fields = new FieldInfo[1];
+			FieldInfo[] fields = new FieldInfo[OpenAccessEnhancedSlotCount];
 			fields[0] = typeof(BusinessPartner).GetField("name", BindingFlags.NonPublic|BindingFlags.Instance);
 			Type baseType = typeof(BaseEntity);
 			// Unlike the base, a prototype instance is registered here; the NewInstance factory
@@ -125,7 +125,7 @@ namespace OpenAccess.Samples.Model
         }
 		
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public static int OpenAccessEnhancedGetManagedFieldCount() { return 1 + OpenAccessEnhancedInheritedFieldCount; }
+		public static int OpenAccessEnhancedGetManagedFieldCount() { return OpenAccessEnhancedSlotCount + OpenAccessEnhancedInheritedFieldCount; }
 		
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		public override void OpenAccessEnhancedCopyKeyFieldsToObjectId(ObjectIdFieldSupplier fs, object oid)
