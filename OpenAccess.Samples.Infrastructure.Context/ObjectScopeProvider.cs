@@ -22,18 +22,18 @@ namespace OpenAccess.Samples.Infrastructure.Context
             {
                 // The reference is configured for this provider's own assembly, so persistent
                 // classes loaded dynamically with it are still found.
-                string XmlStringTemplate =
+                string xml =
                      @"<openaccess><references><reference assemblyname='PLACEHOLDER' configrequired='True'/></references></openaccess>";
 
-                Assembly referBlocksAssembly = theObjectContextProvider.GetType().Assembly;
-                XmlStringTemplate = XmlStringTemplate.Replace("PLACEHOLDER", referBlocksAssembly.GetName().Name);
+                Assembly assembly = theObjectContextProvider.GetType().Assembly;
+                xml = xml.Replace("PLACEHOLDER", assembly.GetName().Name);
                 XmlDocument doc = new XmlDocument();
 
-                doc.LoadXml(XmlStringTemplate);
+                doc.LoadXml(xml);
                 // Only runs when no database was obtained yet; once Database() has set one, this
                 // configuration is never applied.
                 theObjectContextProvider.myDatabase = Telerik.OpenAccess.Database.Get("WCFOADatabaseConnection", 
-                    doc.DocumentElement, new Assembly[] { referBlocksAssembly });
+                    doc.DocumentElement, new Assembly[] { assembly });
             }            
         }
 

@@ -33,13 +33,13 @@ namespace OpenAccess.Samples.Infrastructure
             {
 
                 String xml = "<openaccess><references><reference assemblyname='PLACEHOLDER' configrequired='True'/></references></openaccess>";
-                Assembly actasm = theObjectContextProvider.GetType().Assembly;
+                Assembly assembly = theObjectContextProvider.GetType().Assembly;
                 // The reference needs the assembly's simple name, not its full display name.
-                xml = xml.Replace("PLACEHOLDER", actasm.GetName().Name);
+                xml = xml.Replace("PLACEHOLDER", assembly.GetName().Name);
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(xml);
                 BusinessPartner dummyObj = null;
-                theObjectContextProvider.myDatabase = Telerik.OpenAccess.Database.Get("WCFOADatabaseConnection", doc.DocumentElement, new Assembly[] { actasm });
+                theObjectContextProvider.myDatabase = Telerik.OpenAccess.Database.Get("WCFOADatabaseConnection", doc.DocumentElement, new Assembly[] { assembly });
             }
         }
 
